@@ -43,19 +43,23 @@ public static class Program
             case "move" when one && two:
                 (Input.mouseX, Input.mouseY) = (first, second);
                 break;
-            case "press" when one && first is 0f or 1f:
-                Input.buttonDown[(int)first] = true;
-                break;
-            case "release" when one && first is 0f or 1f:
-                Input.buttonUp[(int)first] = true;
+            case "press" or "release" when one && first is 0f or 1f:
+                (words[0] == "press" ? Input.buttonDown : Input.buttonUp)[(int)first] = true;
                 break;
             case "click":
                 Engine.objects.Select(o => o.GetComponent<Button>()).FirstOrDefault(b => b != null)?.onClick.Invoke();
                 break;
             case "show":
-                foreach (GameObject o in Engine.objects)
+                foreach (GameObject o in Engine.objects.Where(o => o.activeSelf || o.GetComponent<RawImage>() != null))
                 {
-                    Show(o);
+                    Camera camera = o.GetComponent<Camera>();
+                    TMP_Text text = o.GetComponent<TMP_Text>();
+                    RawImage image = o.GetComponent<RawImage>();
+                    Console.WriteLine(o.name + (o.activeSelf ? " " + o.transform.position : " hidden")
+                        + (camera != null ? $", forward {o.transform.forward}, field of view {camera.fieldOfView:F2}" : "")
+                        + (text != null ? ": " + text.text : "")
+                        + (image != null ? ", colour " + image.color : "")
+                        + (image?.texture != null ? $", texture {image.texture.width}x{image.texture.height}" : ""));
                 }
                 return;
             default:
@@ -63,20 +67,6 @@ public static class Program
                 return;
         }
         Engine.Frame();
-    }
-
-    static void Show(GameObject o)
-    {
-        Camera camera = o.GetComponent<Camera>();
-        TMP_Text text = o.GetComponent<TMP_Text>();
-        RawImage image = o.GetComponent<RawImage>();
-        if (o.activeSelf || image != null)
-        {
-            Console.WriteLine(o.name + (o.activeSelf ? " " + o.transform.position : " hidden"));
-        }
-        Console.Write(camera != null ? $"  forward {o.transform.forward}, field of view {camera.fieldOfView:F2}\n" : "");
-        Console.Write(text != null ? "  text: " + text.text + "\n" : "");
-        Console.Write(image != null ? $"  colour {image.color}{(image.texture != null ? $", texture {image.texture.width}x{image.texture.height}" : "")}\n" : "");
     }
 
     static void Menu()
@@ -88,12 +78,12 @@ public static class Program
 
     static void Game()
     {
-        PhotoGame photoGame = Add<PhotoGame>("Camera");
-        GameObject camera = photoGame.gameObject;
-        camera.AddComponent<CameraController>();
-        PhotoCapture photoCapture = camera.AddComponent<PhotoCapture>();
-        ScreenEffect screenEffect = camera.AddComponent<ScreenEffect>();
-        photoGame.mainCamera = photoCapture.mainCamera = camera.AddComponent<Camera>();
+        Camera camera = Add<Camera>("Camera");
+        camera.gameObject.AddComponent<CameraController>();
+        PhotoGame photoGame = camera.gameObject.AddComponent<PhotoGame>();
+        PhotoCapture photoCapture = camera.gameObject.AddComponent<PhotoCapture>();
+        ScreenEffect screenEffect = camera.gameObject.AddComponent<ScreenEffect>();
+        photoGame.mainCamera = photoCapture.mainCamera = camera;
         (photoGame.countdownText, photoGame.scoreText, photoGame.ratingText) = (Add<TextMeshProUGUI>("PhotoTime"), Add<TextMeshProUGUI>("Score"), Add<TextMeshProUGUI>("Rating"));
         screenEffect.screenOverlay = Add<RawImage>("Overlay");
         // The shutter sound is a blank placeholder: a clip with a name and no samples.
@@ -104,14 +94,11 @@ public static class Program
         photoGame.targets = new[] { Box("Target1", -1f, 20f, 1f), Box("Target2", 0f, 20f, 1f), Box("Target3", 1f, 20f, 1f) };
         photoGame.obstacles = new[] { Box("Obstacle", 0.5f, 10f, 0.5f) };
 
-        CarMovement car = Add<CarMovement>("Car");
-        car.transform.position = new Vector3(10f, 0f, 0f);
+        CarMovement car = Add<CarMovement>("Car", 10f, 0f);
         car.gameObject.AddComponent<Rigidbody>();
         car.wheelModels = new[] { new GameObject("FrontWheel").transform, new GameObject("BackWheel").transform };
 
-        Spawner spawner = Add<Spawner>("Spawner");
-        spawner.transform.position = new Vector3(-20f, 0f, 30f);
-        spawner.objectsToSpawn = new[] { Add<CarMovement>("RedCar"), Add<CarMovement>("BlueCar") }.Select(prefab =>
+        Add<Spawner>("Spawner", -20f, 30f).objectsToSpawn = new[] { Add<CarMovement>("RedCar"), Add<CarMovement>("BlueCar") }.Select(prefab =>
         {
             prefab.wheelModels = new Transform[0];
             prefab.gameObject.AddComponent<Rigidbody>();
@@ -120,8 +107,7 @@ public static class Program
         }).ToArray();
 
         // Behind the camera and to the side, so that no enemy crosses the view of the targets.
-        EnemySpawner enemySpawner = Add<EnemySpawner>("EnemySpawner");
-        enemySpawner.transform.position = new Vector3(40f, 0f, -30f);
+        EnemySpawner enemySpawner = Add<EnemySpawner>("EnemySpawner", 40f, -30f);
         enemySpawner.enemyPrefab = Box("Enemy", 0f, 0f, 1f);
         enemySpawner.enemyPrefab.AddComponent<EnemyController>();
         enemySpawner.enemyPrefab.tag = "Enemy";
@@ -134,12 +120,16 @@ public static class Program
         (gameManager.countdownText, gameManager.finalScoreText) = (Add<TextMeshProUGUI>("Countdown"), Add<TextMeshProUGUI>("FinalScore"));
     }
 
-    static T Add<T>(string name) where T : Component, new() => new GameObject(name).AddComponent<T>();
+    static T Add<T>(string name, float x = 0f, float z = 0f) where T : Component, new()
+    {
+        GameObject gameObject = new GameObject(name);
+        gameObject.transform.position = new Vector3(x, 0f, z);
+        return gameObject.AddComponent<T>();
+    }
 
     static GameObject Box(string name, float x, float z, float size)
     {
-        BoxCollider box = Add<BoxCollider>(name);
-        box.transform.position = new Vector3(x, 0f, z);
+        BoxCollider box = Add<BoxCollider>(name, x, z);
         box.size = new Vector3(size, size, size);
         return box.gameObject;
     }

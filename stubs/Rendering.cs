@@ -5,97 +5,96 @@ using System.IO;
 using StbImageSharp;
 using StbImageWriteSharp;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public class Camera : Component
 {
-    public class Camera : Component
+    public float fieldOfView = 60f;
+    public Color backgroundColor;
+    public RenderTexture targetTexture;
+
+    // The renderer is not rebuilt: the target is filled with the background colour.
+    public void Render()
     {
-        public float fieldOfView = 60f;
-        public Color backgroundColor;
-        public RenderTexture targetTexture;
-
-        // The renderer is not rebuilt: the target is filled with the background colour.
-        public void Render()
+        Color c = backgroundColor;
+        for (int i = 0; i < targetTexture.data.Length; i++)
         {
-            Color c = backgroundColor;
-            for (int i = 0; i < targetTexture.data.Length; i++)
-            {
-                targetTexture.data[i] = (byte)(255f * (i % 3 == 0 ? c.r : i % 3 == 1 ? c.g : c.b));
-            }
-        }
-
-        // Pixels from the bottom left, with z the depth in front of the camera.
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            Vector3 local = Quaternion.Inverse(transform.localRotation) * (position - transform.position);
-            float halfHeight = local.z * MathF.Tan(fieldOfView * MathF.PI / 360f);
-            float halfWidth = halfHeight * Screen.width / Screen.height;
-            return new Vector3((local.x / halfWidth + 1f) * Screen.width / 2f, (local.y / halfHeight + 1f) * Screen.height / 2f, local.z);
+            targetTexture.data[i] = (byte)(255f * (i % 3 == 0 ? c.r : i % 3 == 1 ? c.g : c.b));
         }
     }
 
-    public enum TextureFormat
+    // Pixels from the bottom left, with z the depth in front of the camera.
+    public Vector3 WorldToScreenPoint(Vector3 position)
     {
-        RGB24
+        Vector3 local = Quaternion.Inverse(transform.localRotation) * (position - transform.position);
+        float halfHeight = local.z * MathF.Tan(fieldOfView * MathF.PI / 360f);
+        float halfWidth = halfHeight * Screen.width / Screen.height;
+        return new Vector3((local.x / halfWidth + 1f) * Screen.width / 2f, (local.y / halfHeight + 1f) * Screen.height / 2f, local.z);
     }
+}
 
-    public class Texture : Object
+public enum TextureFormat
+{
+    RGB24
+}
+
+public class Texture : Object
+{
+    public int width, height;
+    internal byte[] data;
+
+    internal Texture(int width, int height) => (this.width, this.height, data) = (width, height, new byte[width * height * 3]);
+}
+
+public class RenderTexture : Texture
+{
+    public static RenderTexture active;
+
+    public RenderTexture(int width, int height, int depth) : base(width, height)
     {
-        public int width, height;
-        internal byte[] data;
-
-        internal Texture(int width, int height) => (this.width, this.height, data) = (width, height, new byte[width * height * 3]);
     }
+}
 
-    public class RenderTexture : Texture
-    {
-        public static RenderTexture active;
-
-        public RenderTexture(int width, int height, int depth) : base(width, height)
-        {
-        }
-    }
-
-    public class Texture2D : Texture
-    {
-        public Texture2D(int width, int height, TextureFormat textureFormat = TextureFormat.RGB24, bool mipChain = false) : base(width, height)
-        {
-        }
-
-        public void ReadPixels(Rect source, int destX, int destY)
-        {
-            Texture from = RenderTexture.active;
-            for (int row = 0; row < (int)source.height; row++)
-            {
-                Array.Copy(from.data, (((int)source.y + row) * from.width + (int)source.x) * 3, data, ((destY + row) * width + destX) * 3, (int)source.width * 3);
-            }
-        }
-
-        public void Apply()
-        {
-        }
-
-        public byte[] EncodeToPNG()
-        {
-            MemoryStream stream = new MemoryStream();
-            new ImageWriter().WritePng(data, width, height, StbImageWriteSharp.ColorComponents.RedGreenBlue, stream);
-            return stream.ToArray();
-        }
-
-        public bool LoadImage(byte[] bytes)
-        {
-            ImageResult image = ImageResult.FromMemory(bytes, StbImageSharp.ColorComponents.RedGreenBlue);
-            (width, height, data) = (image.Width, image.Height, image.Data);
-            return true;
-        }
-    }
-
-    public class AudioClip : Object
+public class Texture2D : Texture
+{
+    public Texture2D(int width, int height, TextureFormat textureFormat = TextureFormat.RGB24, bool mipChain = false) : base(width, height)
     {
     }
 
-    public class AudioSource : Component
+    public void ReadPixels(Rect source, int destX, int destY)
     {
-        // The sound device is not rebuilt: the clip's name is printed.
-        public void PlayOneShot(AudioClip clip) => Console.WriteLine("Sound: " + clip.name);
+        Texture from = RenderTexture.active;
+        for (int row = 0; row < (int)source.height; row++)
+        {
+            Array.Copy(from.data, (((int)source.y + row) * from.width + (int)source.x) * 3, data, ((destY + row) * width + destX) * 3, (int)source.width * 3);
+        }
     }
+
+    public void Apply()
+    {
+    }
+
+    public byte[] EncodeToPNG()
+    {
+        MemoryStream stream = new MemoryStream();
+        new ImageWriter().WritePng(data, width, height, StbImageWriteSharp.ColorComponents.RedGreenBlue, stream);
+        return stream.ToArray();
+    }
+
+    public bool LoadImage(byte[] bytes)
+    {
+        ImageResult image = ImageResult.FromMemory(bytes, StbImageSharp.ColorComponents.RedGreenBlue);
+        (width, height, data) = (image.Width, image.Height, image.Data);
+        return true;
+    }
+}
+
+public class AudioClip : Object
+{
+}
+
+public class AudioSource : Component
+{
+    // The sound device is not rebuilt: the clip's name is printed.
+    public void PlayOneShot(AudioClip clip) => Console.WriteLine("Sound: " + clip.name);
 }

@@ -35,7 +35,7 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         // Each scene's name with the code that builds it, filled by the host.
-        public static Dictionary<string, Action> buildSettings = new Dictionary<string, Action>();
+        public static Dictionary<string, Action> buildSettings = new();
 
         // The scene replaces every object at the end of the frame.
         public static void LoadScene(string sceneName)
