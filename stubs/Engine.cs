@@ -70,8 +70,6 @@ public class Component : Object
 
 public class MonoBehaviour : Component
 {
-    internal bool started;
-
     public void StartCoroutine(IEnumerator routine) => Engine.Resume(this, routine);
 }
 
@@ -104,17 +102,14 @@ public static class Engine
     internal static List<GameObject> added = new();
     internal static List<(Object obj, float time)> doomed = new();
     internal static string pendingScene;
+    static HashSet<MonoBehaviour> started = new();
     static List<(MonoBehaviour owner, IEnumerator body, int frame, float time)> routines = new();
 
     public static void Frame()
     {
         Time.frameCount++;
         Time.time = Time.frameCount * Time.deltaTime;
-        foreach (MonoBehaviour behaviour in Active<MonoBehaviour>().Where(b => !b.started))
-        {
-            behaviour.started = true;
-            Call(behaviour, "Start");
-        }
+        Active<MonoBehaviour>().Where(started.Add).ToList().ForEach(b => Call(b, "Start"));
         Active<MonoBehaviour>().ForEach(b => Call(b, "FixedUpdate"));
         Physics.Step();
         Active<MonoBehaviour>().ForEach(b => Call(b, "Update"));
