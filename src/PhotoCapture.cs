@@ -68,6 +68,7 @@ public class PhotoCapture : MonoBehaviour
         // LoadImage replaces the 2×2 size with the PNG's own dimensions.
         Texture2D photo = new Texture2D(2, 2);
         photo.LoadImage(bytes);
+        Destroy(photoDisplay.texture);
         photoDisplay.texture = photo;
 
         yield return new WaitForSeconds(fadeOutDuration);
