@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: a camera that projects but draws only its background, textures kept
+// Stand-in for the Unity engine: a camera that projects but draws nothing, textures kept
 // as RGB bytes and coded as PNG through the Stb packages, and a sound source that prints its clip.
 using System;
 using System.IO;
@@ -10,17 +10,11 @@ namespace UnityEngine;
 public class Camera : Component
 {
     public float fieldOfView = 60f;
-    public Color backgroundColor;
     public RenderTexture targetTexture;
 
-    // The renderer is not rebuilt: the target is filled with the background colour.
+    // The renderer is not rebuilt: the target stays black.
     public void Render()
     {
-        Color c = backgroundColor;
-        for (int i = 0; i < targetTexture.data.Length; i++)
-        {
-            targetTexture.data[i] = (byte)(255f * (i % 3 == 0 ? c.r : i % 3 == 1 ? c.g : c.b));
-        }
     }
 
     // Pixels from the bottom left, with z the depth in front of the camera.
